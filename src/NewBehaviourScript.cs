@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, so attaching it adds no behaviour.
+/// </summary>
+public class NewBehaviourScript : MonoBehaviour {
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

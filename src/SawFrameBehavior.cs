@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// Animator-driven saw part with a looping sound. Its trigger kills nothing, so the kill sound
+/// never plays from here.
+/// </summary>
+public class SawFrameBehavior : MainTimeManaged {
+
+	public override KillTypes killType {
+		get {
+			return KillTypes.Shatter;
+		}
+	}
+
+	public override string animationName {
+		get {
+			return null;
+		}
+	}
+
+	public override Animator _animator {
+		get {
+			return _Animator;
+		}
+	}
+
+	public override Animation _animation {
+		get {
+			return null;
+		}
+	}
+
+    public override string _audioSourceName {
+        get {
+            return "pila-tarczowa-obrot";
+        }
+    }
+
+    public override string _killingSourceName
+    {
+        get {
+            return "pila-tarczowa-ciecie";
+        }
+    }
+
+	private Animator _Animator;
+	
+	// Use this for initialization
+	void Awake () {
+		_Animator = GetComponent<Animator>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnTriggerEnter2D(Collider2D collider) {
+	}
+}
