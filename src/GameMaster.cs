@@ -19,6 +19,8 @@ public class GameMaster : MonoBehaviour {
     private string SLOW_DOWN = "Fire1";
     private string SPEED_UP = "Fire2";
 
+    private string _ripInfo;
+
     private string[] names = new string[] { "eugenia", "karol", "george", "mateusz", "jadzia", "jędrek", "kazik", "mariola", "kaśka", "wiktor", "mietek", "aneta", "pelagia", "dobromir", "światowid", "mieszko", "dobromira", "jagna" };
 
     void Start() {
@@ -81,6 +83,14 @@ public class GameMaster : MonoBehaviour {
 	}
 
     public void showRIPInfo(KillTypes killType) {
+        // Names the dead sheep after one from names, shown until the next death replaces it.
+        _ripInfo = "RIP " + names[Random.Range(0, names.Length)] + " (" + killType + ")";
+    }
+
+    void OnGUI() {
+        if (_ripInfo != null) {
+            GUI.Button(new Rect(10, 40, 300, 20), _ripInfo);
+        }
     }
 
     public int SheepCount() {

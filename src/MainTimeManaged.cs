@@ -45,12 +45,6 @@ public abstract class MainTimeManaged : MonoBehaviour, TimeManagable {
 
     public void ChangeSpeed(float speedMultiplier) {
 		float start = 0;
-		// iTween calls easing on this object at each step, rising from 0 to speedMultiplier along
-		// an ease-out curve.
-		iTween.ValueTo(gameObject, iTween.Hash("from", start, 
-                                               "to", speedMultiplier, 
-                                               "easetype", iTween.EaseType.easeOutQuint, 
-                                               "onupdate", "easing"));
 		if (_animator != null) {
 			start = _animator.speed;
 		} else if (_animation != null) {
@@ -58,6 +52,12 @@ public abstract class MainTimeManaged : MonoBehaviour, TimeManagable {
         } else if (audioSource != null) {
             start = audioSource.pitch;
         }
+		// iTween calls easing on this object at each step, going from the current speed to
+		// speedMultiplier along an ease-out curve.
+		iTween.ValueTo(gameObject, iTween.Hash("from", start, 
+                                               "to", speedMultiplier, 
+                                               "easetype", iTween.EaseType.easeOutQuint, 
+                                               "onupdate", "easing"));
 
 
 	}

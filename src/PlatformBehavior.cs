@@ -46,10 +46,6 @@ public class PlatformBehavior : MainTimeManaged {
         }
     }
 
-	// Use this for initialization
-	void Start () {
-    }
-    
     // Update is called once per frame
     void Update () {
 	
