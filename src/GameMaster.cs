@@ -50,7 +50,7 @@ public class GameMaster : MonoBehaviour {
 		if(Input.GetButton(SLOW_DOWN) && _actualState != -1){
 			_actualState = -1;
 			timeLord.SlowDownTime();
-		}else if(Input.GetButton(SPEED_UP) && _actualState != 1){
+		}else if(Input.GetButton(SPEED_UP) && Input.GetButton(SLOW_DOWN) == false && _actualState != 1){
 			_actualState = 1;
 			timeLord.SpeedUpTime();
 		}else if(Input.GetButton(SLOW_DOWN) == false && Input.GetButton(SPEED_UP) == false && _actualState != 0 && _actualState != -0){
