@@ -119,7 +119,9 @@ public class LevelTests {
         }
         Assert.All(easing, speed => Assert.InRange(speed, 0.0199f, 5.0001f));
         Assert.All(Speeds(), speed => Assert.Equal(5, speed, 4));
-        Frames(90);
+        Frames(2);
+        Assert.All(Speeds(), speed => Assert.InRange(speed, 1, 5));
+        Frames(88);
         Assert.All(Speeds(), speed => Assert.Equal(1, speed, 4));
         // Slow wins when both buttons are held.
         Frames(90, "Fire1", "Fire2");
