@@ -10,9 +10,9 @@ public class ShephardController : MonoBehaviour {
 	public GameMaster gameMaster;
     void Start() {
         beeeee = gameObject.GetComponents<AudioSource>();
-        gameMaster = FindObjectOfType<GameMaster>().GetComponent<GameMaster>();
+        gameMaster = FindObjectOfType<GameMaster>();
         path = gameObject.GetComponent<iTweenPath>();
-        herdTransform = transform;
+        shepherdTransform = transform;
         herd = GetComponentInParent<HerdController>();
         // Places the shepherd at the path start, since currentPathPercent begins at 0.
         iTween.PutOnPath(gameObject, path.nodes.ToArray(), currentPathPercent);
@@ -21,9 +21,8 @@ public class ShephardController : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        Debug.DrawLine(transform.position, new Vector2(herdTransform.position.x + direction.x, herdTransform.position.y + direction.y));
+        Debug.DrawLine(transform.position, new Vector2(shepherdTransform.position.x + direction.x, shepherdTransform.position.y + direction.y));
         BoidBehavior closestBoid = findClosest();
-        Vector2 massCenter = new Vector2(herd.massCenter.x, herd.massCenter.y);
 
         // With no sheep close enough the shepherd halts and direction keeps its last value.
         if (closestBoid != null && Vector2.Distance(transform.position, closestBoid.transform.position) < herd.distanceToShepherd) {
@@ -33,7 +32,7 @@ public class ShephardController : MonoBehaviour {
             iTween.PutOnPath(gameObject, path.nodes.ToArray(), currentPathPercent);
             // Looks percentsPerSecond further along, about one second ahead, to get the heading.
             Vector3 shephardPlace = iTween.PointOnPath(path.nodes.ToArray(), currentPathPercent + percentsPerSecond);
-            direction = new Vector2(shephardPlace.x - herdTransform.position.x, shephardPlace.y - herdTransform.position.y);
+            direction = new Vector2(shephardPlace.x - shepherdTransform.position.x, shephardPlace.y - shepherdTransform.position.y);
             direction.Normalize();
         }
     }
@@ -49,13 +48,13 @@ public class ShephardController : MonoBehaviour {
             // interval is 0.5–3 s, otherwise 0.6–4 s.
             if (sheepCount <= 3) {
                 this.playBeeee(1);
-                base.Invoke("BeeeeeeeeeRandomizer", Random.Range(1f, 3f));
+                Invoke("BeeeeeeeeeRandomizer", Random.Range(1f, 3f));
             }else if (sheepCount > 10) {
                 this.playBeeee(index);
-                base.Invoke("BeeeeeeeeeRandomizer", Random.Range(0.5f, 3f));
+                Invoke("BeeeeeeeeeRandomizer", Random.Range(0.5f, 3f));
             } else {
                 this.playBeeee(index);
-                base.Invoke("BeeeeeeeeeRandomizer", Random.Range(0.6f, 4f));
+                Invoke("BeeeeeeeeeRandomizer", Random.Range(0.6f, 4f));
             }
         }
         
@@ -85,7 +84,7 @@ public class ShephardController : MonoBehaviour {
     float currentPathPercent;
     iTweenPath path;
     public Vector2 direction = Vector2.zero;
-    Transform herdTransform;
+    Transform shepherdTransform;
     AudioSource[] beeeee;
 	
     HerdController herd;
