@@ -35,9 +35,9 @@ public class TimeLordController : MonoBehaviour {
 	/// </summary>
 	private void SendSpeedChangeNotification(float speedMultiplier)
 	{
-		foreach(MainTimeManaged time in traps)
+		foreach(MainTimeManaged trap in traps)
 		{
-			time.ChangeSpeed(speedMultiplier);
+			trap.ChangeSpeed(speedMultiplier);
 		}
 	}
 }
