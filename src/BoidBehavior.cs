@@ -27,7 +27,6 @@ public class BoidBehavior : MonoBehaviour {
         Vector2 separation = computeSeparation();
         Vector2 center = computeCenter();
         Vector2 direction = herd.centerWeight * center + alignment * herd.alignmentWeight + cohesion * herd.cohesionWeight + separation * herd.separationWeight;
-        float distance = Vector2.Distance(shephard.transform.position, transform.position) / 100;
         direction *= herd.speed;
         rigidbody2D.AddForce(direction);
         // Faces the sheep mostly along the shepherd's heading, tilted by 0.3 of its own steering

@@ -53,7 +53,7 @@ public class GameMaster : MonoBehaviour {
 		}else if(Input.GetButton(SPEED_UP) && Input.GetButton(SLOW_DOWN) == false && _actualState != 1){
 			_actualState = 1;
 			timeLord.SpeedUpTime();
-		}else if(Input.GetButton(SLOW_DOWN) == false && Input.GetButton(SPEED_UP) == false && _actualState != 0 && _actualState != -0){
+		}else if(Input.GetButton(SLOW_DOWN) == false && Input.GetButton(SPEED_UP) == false && _actualState != 0){
 			_actualState = 0;
 			timeLord.NormalTime();
 		}
